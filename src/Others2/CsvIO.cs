@@ -1,0 +1,9 @@
+namespace Lanrivo.Liblary
+{
+    // セパレーター
+    public enum EnumCsvSeparatorType
+    {
+        TAB,        //タブ
+        COMMA       //カンマ
+    }
+}
