@@ -94,7 +94,7 @@ namespace Lanrivo.WinUI
             this.label6 = new System.Windows.Forms.Label();
             this.openFileDialog = new System.Windows.Forms.OpenFileDialog();
             this.btn_保存 = new System.Windows.Forms.Button();
-            this.dataSet_HP_CONFIG = new TKFP.DataSet_HP_CONFIG();
+            this.dataSet_HP_CONFIG = new Lanrivo.WinUI.DataSet_HP_CONFIG();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
             this.label1 = new System.Windows.Forms.Label();
             this.btn_参照_INFO_RSS = new System.Windows.Forms.Button();
