@@ -5,7 +5,7 @@ using FluentFTP;
 namespace TKFP.IO
 {
 	/// <summary>
-	/// MS-DOS 形式の一覧を読む指定です (FluentFTP の Windows 形式の解析を使います)。
+	/// MS-DOS 形式の一覧を読む指定です (一覧の形式は FluentFTP が判別します)。
 	/// </summary>
 	public class MsdosListDataLoader
 	{

@@ -62,7 +62,7 @@ namespace TKFP.Net
 
 		public ConnectionModes ConnectionMode = ConnectionModes.Passive;
 		public ListType ListType = ListType.Default;
-		// FluentFTP は一覧をキャッシュしないため、有効期間 (秒) は保持するだけです
+		// FluentFTP は一覧をキャッシュせず、一覧の形式も自分で判別するため、これらは保持するだけです
 		public int ListCacheValidityInterval;
 		public int FileSystemCacheValidityInterval;
 		public TKFP.IO.MsdosListDataLoader ListDataLoader;
@@ -82,10 +82,8 @@ namespace TKFP.Net
 		public bool Connect()
 		{
 			Client.Config.DataConnectionType = FtpDataConnectionType.PASV;
-			if (ListDataLoader != null)
-			{
-				Client.Config.ListingParser = FtpParser.Windows;
-			}
+			Client.Config.LogUserName = true;
+			Client.Config.LogDurations = false;
 			Client.Encoding = Encoding.GetEncoding(FileNameCharset);
 			Client.LegacyLogger = Log;
 			try
@@ -104,7 +102,7 @@ namespace TKFP.Net
 			Client.Dispose();
 		}
 
-		// FluentFTP のログから送信行・受信行を取り出してイベントにする
+		// FluentFTP のログから送信行・受信行を取り出してイベントにする (複数行の応答の続きの行は空白で始める)
 		private void Log(FtpTraceLevel level, string text)
 		{
 			if (text.StartsWith("Command:") && MessageSend != null)
@@ -113,7 +111,7 @@ namespace TKFP.Net
 			}
 			else if (text.StartsWith("Response:") && MessageReceive != null)
 			{
-				MessageReceive(this, new MessageArgs(text.Substring(9).Trim() + Environment.NewLine));
+				MessageReceive(this, new MessageArgs(text.Substring(9).Trim().Replace("\nResponse:", Environment.NewLine) + Environment.NewLine));
 			}
 		}
 	}
