@@ -75,7 +75,7 @@ namespace EasyKiji.Tests
 		}
 
 		[Fact]
-		public void 設定がなければ生成せずテンプレートの構文エラーは生成リストに残す()
+		public void 設定がなければ生成せずテンプレートの誤りや欠けは生成リストに残す()
 		{
 			using (WorkFolder work = new WorkFolder())
 			{
@@ -88,12 +88,15 @@ namespace EasyKiji.Tests
 
 				File.WriteAllText("HP_HTML_TEMPLATE/BROKEN.html", "<ul>\r\n#foreach($info in $OutputData_Info)\r\n<li>$info.Subject</li>\r\n</ul>");
 				Setup.テンプレート設定("BROKEN.html");
+				File.Delete("HP_HTML_TEMPLATE/INFO_RSS.XML");
 				using (Dialogs dialogs = new Dialogs())
 				using (Form_HTML生成公開 form = 開いて生成する())
 				{
 					Assert.Equal(new[] { "テンプレート[./HP_HTML_TEMPLATE/BROKEN.html]の解析時にエラーが発生しました" }, dialogs.Messages);
 					Assert.False(File.Exists("HP_HTML_OUTPUT/index.html"));
-					Assert.Matches("記事一覧</td><td>.*</td><td>テンプレートの解析時にエラーが発生しました", work.Read("HP_HTML_OUTPUT/HTMLLIST.html"));
+					string 生成リスト = work.Read("HP_HTML_OUTPUT/HTMLLIST.html");
+					Assert.Matches("記事一覧</td><td>.*</td><td>テンプレートの解析時にエラーが発生しました", 生成リスト);
+					Assert.Matches("記事RSS</td><td>.*</td><td>テンプレートファイルが見つかりませんでした", 生成リスト);
 				}
 			}
 		}

@@ -129,7 +129,7 @@ namespace NVelocity.Runtime
 	/// </summary>
 	class Reference : Expression
 	{
-		private string source;
+		public string Source;
 		private bool silent;
 		private string name;
 		private List<string> memberNames = new List<string>();
@@ -145,11 +145,6 @@ namespace NVelocity.Runtime
 		{
 			memberNames.Add(memberName);
 			memberArguments.Add(arguments);
-		}
-
-		public string Source
-		{
-			set { source = value; }
 		}
 
 		public override object Evaluate(IContext context)
@@ -184,7 +179,7 @@ namespace NVelocity.Runtime
 			}
 			else if (!silent)
 			{
-				writer.Write(source);
+				writer.Write(Source);
 			}
 		}
 
