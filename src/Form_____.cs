@@ -583,7 +583,8 @@ namespace Lanrivo.WinUI
 						}
 						catch
 						{
-							//何もしない
+							//コピーできなかった画像は登録しない
+							newImagePath = "";
 						}
 					}
 					newRow.画像1ファイル名	 = newImagePath;
@@ -600,7 +601,8 @@ namespace Lanrivo.WinUI
 						}
 						catch
 						{
-							//何もしない
+							//コピーできなかった画像は登録しない
+							newImagePath = "";
 						}
 					}
 					newRow.画像2ファイル名	 = newImagePath;
@@ -617,7 +619,8 @@ namespace Lanrivo.WinUI
 						}
 						catch
 						{
-							//何もしない
+							//コピーできなかった画像は登録しない
+							newImagePath = "";
 						}
 					}
 					newRow.画像3ファイル名	 = newImagePath;
@@ -648,7 +651,8 @@ namespace Lanrivo.WinUI
 						}
 						catch
 						{
-							//何もしない
+							//コピーできなかった画像は変えない
+							newImagePath = myRow.画像1ファイル名;
 						}
 					}
 					myRow.画像1ファイル名	 = newImagePath;
@@ -665,7 +669,8 @@ namespace Lanrivo.WinUI
 						}
 						catch
 						{
-							//何もしない
+							//コピーできなかった画像は変えない
+							newImagePath = myRow.画像2ファイル名;
 						}
 					}
 					myRow.画像2ファイル名	 = newImagePath;
@@ -682,15 +687,16 @@ namespace Lanrivo.WinUI
 						}
 						catch
 						{
-							//何もしない
+							//コピーできなかった画像は変えない
+							newImagePath = myRow.画像3ファイル名;
 						}
 					}
 					myRow.画像3ファイル名	 = newImagePath;
 				}
 				Application.DoEvents();
 				dataSet_HP_DATA.WriteXml(System.IO.Path.GetFullPath(SYSTEM_HP_DATA_FILE),XmlWriteMode.IgnoreSchema);
+				dispHistoryData();
 			}
-			dispHistoryData();
 		}
 		
 		// 入力エリアの表示を初期化します。
@@ -769,8 +775,7 @@ namespace Lanrivo.WinUI
 
 		private void btn_参照_添付画像１_Click(object sender, System.EventArgs e)
 		{
-			this.openFileDialog.ShowDialog();
-			if(this.openFileDialog.FileName != "")
+			if(this.openFileDialog.ShowDialog() == DialogResult.OK && this.openFileDialog.FileName != "")
 			{
 				txt_添付画像１.Text = this.openFileDialog.FileName;
 			}		
@@ -778,8 +783,7 @@ namespace Lanrivo.WinUI
 
 		private void btn_参照_添付画像２_Click(object sender, System.EventArgs e)
 		{
-			this.openFileDialog.ShowDialog();
-			if(this.openFileDialog.FileName != "")
+			if(this.openFileDialog.ShowDialog() == DialogResult.OK && this.openFileDialog.FileName != "")
 			{
 				txt_添付画像２.Text = this.openFileDialog.FileName;
 			}		
@@ -787,8 +791,7 @@ namespace Lanrivo.WinUI
 
 		private void btn_参照_添付画像３_Click(object sender, System.EventArgs e)
 		{
-			this.openFileDialog.ShowDialog();
-			if(this.openFileDialog.FileName != "")
+			if(this.openFileDialog.ShowDialog() == DialogResult.OK && this.openFileDialog.FileName != "")
 			{
 				txt_添付画像３.Text = this.openFileDialog.FileName;
 			}		

@@ -52,6 +52,41 @@ namespace EasyKiji.Tests
 		}
 
 		[Fact]
+		public void 保存の確認や画像の参照を取り消しても入力は変わらない()
+		{
+			using (WorkFolder work = new WorkFolder())
+			{
+				string 画像 = Path.Combine(work.Root, "photo.jpg");
+				File.WriteAllText(画像, "JPEG");
+				using (Form_記事設定 form = new Form_記事設定())
+				{
+					form.Show();
+					Ui.Set(form, "txt_タイトル", "書きかけの記事");
+					Ui.Set(form, "txt_内容", "本文");
+					using (new Dialogs("No"))
+					{
+						Ui.Click(form, "btn_保存");
+					}
+					Assert.Equal("書きかけの記事", Ui.Get<TextBox>(form, "txt_タイトル").Text);
+					Assert.Equal(0, 記事データ().M_インフォメーション.Rows.Count);
+
+					Ui.Get<OpenFileDialog>(form, "openFileDialog").FileName = 画像;
+					// 一つのファイル選択画面を使い回すので、答えは一回ずつ
+					using (new Dialogs("Open"))
+					{
+						Ui.Click(form, "btn_参照_添付画像１");
+					}
+					using (new Dialogs("Cancel"))
+					{
+						Ui.Click(form, "btn_参照_添付画像２");
+					}
+					Assert.Equal(画像, Ui.Get<TextBox>(form, "txt_添付画像１").Text);
+					Assert.Equal("", Ui.Get<TextBox>(form, "txt_添付画像２").Text);
+				}
+			}
+		}
+
+		[Fact]
 		public void 必須項目が空なら保存せず一覧は過去1年分だけ()
 		{
 			using (WorkFolder work = new WorkFolder())

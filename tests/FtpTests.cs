@@ -93,6 +93,33 @@ namespace EasyKiji.Tests
 		}
 
 		[Fact]
+		public void 転送中にエラーになった後の転送は接続し直す()
+		{
+			using (WorkFolder work = new WorkFolder())
+			{
+				設定と記事(work, "pass123");
+				using (Dialogs dialogs = new Dialogs("Yes", "OK", "Yes", "OK"))
+				using (Form_HTML生成公開 form = HtmlTests.開いて生成する())
+				{
+					Ui.Click(form, "btn_HTMLプレビュー");
+					using (FtpServer server = new FtpServer("kiji", "pass123"))
+					{
+						Directory.Delete(Path.Combine(server.Root, "public"));
+						Ui.Click(form, "btn_HTML公開");
+					}
+					using (FtpServer server = new FtpServer("kiji", "pass123"))
+					{
+						Ui.Click(form, "btn_HTML公開");
+						Assert.True(File.Exists(Path.Combine(server.Root, "public", "index.html")));
+					}
+
+					Assert.StartsWith("FTP処理中にエラーが発生しました", dialogs.Messages[1]);
+					Assert.Equal("ホームページの更新が完了しました", dialogs.Messages[3]);
+				}
+			}
+		}
+
+		[Fact]
 		public void パスワード違いやサーバがなければ接続に失敗し何も転送しない()
 		{
 			using (WorkFolder work = new WorkFolder())

@@ -1,6 +1,4 @@
 using System;
-using System.ComponentModel;
-using System.Reflection;
 using Lanrivo.WinUI;
 using Xunit;
 
@@ -83,9 +81,8 @@ namespace EasyKiji.Tests
 				using (Dialogs dialogs = new Dialogs())
 				using (Form1 form = new Form1())
 				{
-					// Mono はここで URL をブラウザに渡せない (Process.Start まで進んだことを確かめる)
-					TargetInvocationException error = Assert.Throws<TargetInvocationException>(() => Ui.Call(form, "btn_ホームページ確認_Click"));
-					Assert.IsType<Win32Exception>(error.InnerException);
+					// Mono は URL をブラウザに渡せないが、開けなくても例外で止まらない
+					Ui.Call(form, "btn_ホームページ確認_Click");
 					Assert.Empty(dialogs.Messages);
 				}
 			}

@@ -501,7 +501,7 @@ namespace Lanrivo.Liblary
 			}
 			else
 			{
-				str = oldData + addData + "\t";
+				str = oldData + addData.Replace("\t", "") + "\t";
 			}
 			return str;
 		}

@@ -145,7 +145,7 @@ namespace Lanrivo.WinUI
 				try
 				{
 					// 保存用フォルダ名を作成
-					folderName = DateTime.Now.ToString("yyyyMMddhhmmss");
+					folderName = DateTime.Now.ToString("yyyyMMddHHmmss");
 
 					// データのコピー
 					dataBackUp(folderName);

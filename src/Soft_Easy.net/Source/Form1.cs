@@ -326,6 +326,7 @@ namespace Lanrivo.WinUI
 		{
 			Form frm = new Form_記事設定();
 			frm.ShowDialog();
+			frm.Dispose();
 			dataLoad();
 		}
 
@@ -336,6 +337,7 @@ namespace Lanrivo.WinUI
 		{
 			Form frm = new Form_HTML生成公開();
 			frm.ShowDialog();
+			frm.Dispose();
 			dataLoad();
 		}
 
@@ -380,9 +382,16 @@ namespace Lanrivo.WinUI
 
 				Lanrivo.WinUI.DataSet_HP_CONFIG.M_環境設定Row drSYS = this.dataSet_HP_CONFIG.M_環境設定[0];
 
-				Process.Start(drSYS.HTML_TOPPAGE_URL);
+				try
+				{
+					Process.Start(drSYS.HTML_TOPPAGE_URL);
 
-				Application.DoEvents();
+					Application.DoEvents();
+				}
+				catch
+				{
+					return;
+				}
 			}
 			else
 			{
@@ -402,6 +411,7 @@ namespace Lanrivo.WinUI
 		{
 			Form frm = new Form_環境設定();
 			frm.ShowDialog();
+			frm.Dispose();
 			dataLoad();
 		}
 
@@ -412,6 +422,7 @@ namespace Lanrivo.WinUI
 		{
 			Form frm = new Form_テンプレート設定();
 			frm.ShowDialog();
+			frm.Dispose();
 			dataLoad();
 		}
 
@@ -422,6 +433,7 @@ namespace Lanrivo.WinUI
 		{
 			Form frm = new Form_データ保存();
 			frm.ShowDialog();
+			frm.Dispose();
 			dataLoad();
 		}
 
@@ -432,6 +444,7 @@ namespace Lanrivo.WinUI
 		{
 			Form frm = new Form_データ復元();
 			frm.ShowDialog();
+			frm.Dispose();
 			dataLoad();
 		}
 

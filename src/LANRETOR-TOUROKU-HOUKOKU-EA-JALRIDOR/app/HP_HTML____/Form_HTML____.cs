@@ -399,6 +399,12 @@ namespace Lanrivo.WinUI
 				}
 				catch(Exception ex)
 				{
+					//開放 (次の転送で接続し直す)
+					if(this.FtpClient!=null)
+					{
+						this.FtpClient.Close();
+						this.FtpClient = null;
+					}
 					//メッセージ
 					dispMessage("※エラー発生 [" + ex.Message + "]");
 					//エラー
