@@ -430,7 +430,7 @@ namespace Lanrivo.WinUI
 
 				//ホームページ設定のデータをセットする
 				DataSet_HP_CONFIG.M_環境設定Row dataRow_HomePageConfig
-					= (DataSet_HP_CONFIG.M_環境設定Row)dataSet_HP_CONFIG.M_環境設定[0];
+					= dataSet_HP_CONFIG.M_環境設定[0];
 
 				//生成リストに表示用に追加してく
 				CreateHtml obj_CreateHtml = new CreateHtml();
@@ -468,11 +468,11 @@ namespace Lanrivo.WinUI
 				//**********************************************************************
 				//ホームページ設定のデータをセットする
 				DataSet_HP_CONFIG.M_環境設定Row dataRow_HomePageConfig
-					= (DataSet_HP_CONFIG.M_環境設定Row)dataSet_HP_CONFIG.M_環境設定[0];
+					= dataSet_HP_CONFIG.M_環境設定[0];
 
 				//インフォメーションのデータをセットする
 				DataSet_HP_DATA.M_インフォメーションDataTable dataTable_HomePageInfomation
-					= (DataSet_HP_DATA.M_インフォメーションDataTable)dataSet_HP_DATA.M_インフォメーション;
+					= dataSet_HP_DATA.M_インフォメーション;
 
 				//インフォメーションをループさせる
 				System.Data.DataRow[] detailrows = dataTable_HomePageInfomation.Select("日付 >= '" + System.DateTime.Now.AddYears(-1).ToString("yyyy/MM/dd") + "'", "日付 DESC");
@@ -562,7 +562,7 @@ namespace Lanrivo.WinUI
 				//**********************************************************************
 				//ホームページ設定のデータをセットする
 				DataSet_HP_CONFIG.M_環境設定Row dataRow_HomePageConfig
-					= (DataSet_HP_CONFIG.M_環境設定Row)dataSet_HP_CONFIG.M_環境設定[0];
+					= dataSet_HP_CONFIG.M_環境設定[0];
 
 				//生成リストに表示用に追加してく
 				CreateHtml obj_CreateHtml = new CreateHtml();
@@ -598,7 +598,7 @@ namespace Lanrivo.WinUI
 
 				//ホームページ設定のデータをセットする
 				DataSet_HP_CONFIG.M_環境設定Row dataRow_HomePageConfig
-					= (DataSet_HP_CONFIG.M_環境設定Row)dataSet_HP_CONFIG.M_環境設定[0];
+					= dataSet_HP_CONFIG.M_環境設定[0];
 
 				//テンプレートファイル名
 				string inputFilename = HTML_TEMPLATE_DATA_PATH + @"HTMLLIST.html";
@@ -641,7 +641,7 @@ namespace Lanrivo.WinUI
 			{
 				//ホームページ設定のデータをセットする
 				DataSet_HP_CONFIG.M_環境設定Row dataRow_HomePageConfig
-					= (DataSet_HP_CONFIG.M_環境設定Row)dataSet_HP_CONFIG.M_環境設定[0];
+					= dataSet_HP_CONFIG.M_環境設定[0];
 
 				//リストをクリアする
 				OutputData_Info.Clear();
@@ -654,7 +654,7 @@ namespace Lanrivo.WinUI
 
 				//インフォメーションのデータをセットする
 				DataSet_HP_DATA.M_インフォメーションDataTable dataTable_HomePageInfomation
-					= (DataSet_HP_DATA.M_インフォメーションDataTable)dataSet_HP_DATA.M_インフォメーション;
+					= dataSet_HP_DATA.M_インフォメーション;
 
 				//インフォメーションをループさせる
 				System.Data.DataRow[] detailrows = dataTable_HomePageInfomation.Select("日付 >= '" + System.DateTime.Now.AddYears(-1).ToString("yyyy/MM/dd") + "'", "日付 DESC");
@@ -718,12 +718,8 @@ namespace Lanrivo.WinUI
 
 
 
-				//インフォメーションのデータをセットする
-				DataSet_HP_DATA.M_インフォメーションDataTable dataTable_HomePageInfomation2
-					= (DataSet_HP_DATA.M_インフォメーションDataTable)dataSet_HP_DATA.M_インフォメーション;
-
 				//インフォメーションをループさせる
-				System.Data.DataRow[] detailrows2 = dataTable_HomePageInfomation2.Select("日付 >= '" + System.DateTime.Now.AddYears(-1).ToString("yyyy/MM/dd") + "'", "日付 DESC");
+				System.Data.DataRow[] detailrows2 = dataTable_HomePageInfomation.Select("日付 >= '" + System.DateTime.Now.AddYears(-1).ToString("yyyy/MM/dd") + "'", "日付 DESC");
 
 				//データのループ
 				 foreach (System.Data.DataRow drDetail in detailrows2)
@@ -740,7 +736,7 @@ namespace Lanrivo.WinUI
 					//文字列部分のみマッチる部分抜かし
 					for (int i=0; i<drDetail["内容"].ToString().Length;i++)
 					{
-						ch=(char)drDetail["内容"].ToString()[i];
+						ch=drDetail["内容"].ToString()[i];
 						if (ch == '<')
 						{
 							tFlag = true;
@@ -834,7 +830,7 @@ namespace Lanrivo.WinUI
 			{
 				//ホームページ設定のデータをセットする
 				DataSet_HP_CONFIG.M_環境設定Row dataRow_HomePageConfig
-					= (DataSet_HP_CONFIG.M_環境設定Row)dataSet_HP_CONFIG.M_環境設定[0];
+					= dataSet_HP_CONFIG.M_環境設定[0];
 				
 				if(Directory.Exists(Path.GetFullPath(SYSTEM_IMAGE_DATA_PATH)) == true)
 				{
@@ -922,7 +918,7 @@ namespace Lanrivo.WinUI
 			{
 				//ホームページ設定のデータをセットする
 				DataSet_HP_CONFIG.M_環境設定Row dataRow_HomePageConfig
-					= (DataSet_HP_CONFIG.M_環境設定Row)dataSet_HP_CONFIG.M_環境設定[0];
+					= dataSet_HP_CONFIG.M_環境設定[0];
 
 				//ＦＴＰのログインオブジェクト生成
 				TKFP.Net.BasicFtpLogon logon
@@ -976,7 +972,7 @@ namespace Lanrivo.WinUI
 			{
 				//ホームページ設定のデータをセットする
 				DataSet_HP_CONFIG.M_環境設定Row dataRow_HomePageConfig
-					= (DataSet_HP_CONFIG.M_環境設定Row)dataSet_HP_CONFIG.M_環境設定[0];
+					= dataSet_HP_CONFIG.M_環境設定[0];
 
 				if(Directory.Exists(Path.GetFullPath(HTML_OUTPUT_DATA_PATH))==true)
 				{

@@ -575,7 +575,7 @@ namespace Lanrivo.WinUI
 					{
 						try
 						{
-							newImagePath = "./HP_DATA/IMAGE_SYSTEM/" + "INFO_" + dateTimePicker_日付.Value.ToString("yyyyMMdd") + "_1" + System.IO.Path.GetExtension(txt_添付画像１.Text);
+							newImagePath = SYSTEM_IMAGE_DATA_PATH + "INFO_" + dateTimePicker_日付.Value.ToString("yyyyMMdd") + "_1" + System.IO.Path.GetExtension(txt_添付画像１.Text);
 							if(System.IO.Path.GetFullPath(txt_添付画像１.Text) != System.IO.Path.GetFullPath(newImagePath))
 							{
 								System.IO.File.Copy(System.IO.Path.GetFullPath(txt_添付画像１.Text),System.IO.Path.GetFullPath(newImagePath),true);
@@ -593,7 +593,7 @@ namespace Lanrivo.WinUI
 					{
 						try
 						{
-							newImagePath = "./HP_DATA/IMAGE_SYSTEM/" + "INFO_" + dateTimePicker_日付.Value.ToString("yyyyMMdd") + "_2" + System.IO.Path.GetExtension(txt_添付画像２.Text);
+							newImagePath = SYSTEM_IMAGE_DATA_PATH + "INFO_" + dateTimePicker_日付.Value.ToString("yyyyMMdd") + "_2" + System.IO.Path.GetExtension(txt_添付画像２.Text);
 							if(System.IO.Path.GetFullPath(txt_添付画像２.Text) != System.IO.Path.GetFullPath(newImagePath))
 							{
 								System.IO.File.Copy(System.IO.Path.GetFullPath(txt_添付画像２.Text),System.IO.Path.GetFullPath(newImagePath),true);
@@ -611,7 +611,7 @@ namespace Lanrivo.WinUI
 					{
 						try
 						{
-							newImagePath = "./HP_DATA/IMAGE_SYSTEM/" + "INFO_" + dateTimePicker_日付.Value.ToString("yyyyMMdd") + "_3" + System.IO.Path.GetExtension(txt_添付画像３.Text);
+							newImagePath = SYSTEM_IMAGE_DATA_PATH + "INFO_" + dateTimePicker_日付.Value.ToString("yyyyMMdd") + "_3" + System.IO.Path.GetExtension(txt_添付画像３.Text);
 							if(System.IO.Path.GetFullPath(txt_添付画像３.Text) != System.IO.Path.GetFullPath(newImagePath))
 							{
 								System.IO.File.Copy(System.IO.Path.GetFullPath(txt_添付画像３.Text),System.IO.Path.GetFullPath(newImagePath),true);
@@ -643,7 +643,7 @@ namespace Lanrivo.WinUI
 					{
 						try
 						{
-							newImagePath = "./HP_DATA/IMAGE_SYSTEM/" + "INFO_" + dateTimePicker_日付.Value.ToString("yyyyMMdd") + "_1" + System.IO.Path.GetExtension(txt_添付画像１.Text);
+							newImagePath = SYSTEM_IMAGE_DATA_PATH + "INFO_" + dateTimePicker_日付.Value.ToString("yyyyMMdd") + "_1" + System.IO.Path.GetExtension(txt_添付画像１.Text);
 							if(System.IO.Path.GetFullPath(txt_添付画像１.Text) != System.IO.Path.GetFullPath(newImagePath))
 							{
 								System.IO.File.Copy(System.IO.Path.GetFullPath(txt_添付画像１.Text),System.IO.Path.GetFullPath(newImagePath),true);
@@ -661,7 +661,7 @@ namespace Lanrivo.WinUI
 					{
 						try
 						{
-							newImagePath = "./HP_DATA/IMAGE_SYSTEM/" + "INFO_" + dateTimePicker_日付.Value.ToString("yyyyMMdd") + "_2" + System.IO.Path.GetExtension(txt_添付画像２.Text);
+							newImagePath = SYSTEM_IMAGE_DATA_PATH + "INFO_" + dateTimePicker_日付.Value.ToString("yyyyMMdd") + "_2" + System.IO.Path.GetExtension(txt_添付画像２.Text);
 							if(System.IO.Path.GetFullPath(txt_添付画像２.Text) != System.IO.Path.GetFullPath(newImagePath))
 							{
 								System.IO.File.Copy(System.IO.Path.GetFullPath(txt_添付画像２.Text),System.IO.Path.GetFullPath(newImagePath),true);
@@ -679,7 +679,7 @@ namespace Lanrivo.WinUI
 					{
 						try
 						{
-							newImagePath = "./HP_DATA/IMAGE_SYSTEM/" + "INFO_" + dateTimePicker_日付.Value.ToString("yyyyMMdd") + "_3" + System.IO.Path.GetExtension(txt_添付画像３.Text);
+							newImagePath = SYSTEM_IMAGE_DATA_PATH + "INFO_" + dateTimePicker_日付.Value.ToString("yyyyMMdd") + "_3" + System.IO.Path.GetExtension(txt_添付画像３.Text);
 							if(System.IO.Path.GetFullPath(txt_添付画像３.Text) != System.IO.Path.GetFullPath(newImagePath))
 							{
 								System.IO.File.Copy(System.IO.Path.GetFullPath(txt_添付画像３.Text),System.IO.Path.GetFullPath(newImagePath),true);

@@ -121,7 +121,7 @@ namespace Lanrivo.Liblary
 
 			if(fname == "")
 			{
-				fname = this._rootPath + "\\" + dt.TableName.ToString() + ".CSV";
+				fname = this._rootPath + "\\" + dt.TableName + ".CSV";
 			}
 			StreamWriter sw = new StreamWriter(fname, append, System.Text.Encoding.GetEncoding("Shift_JIS"));
 			try
@@ -197,7 +197,7 @@ namespace Lanrivo.Liblary
 
 			if(fname == "")
 			{
-				fname = this._rootPath + "\\" + dv.Table.TableName.ToString() + ".CSV";
+				fname = this._rootPath + "\\" + dv.Table.TableName + ".CSV";
 			}
 			StreamWriter sw = new StreamWriter(fname, append, System.Text.Encoding.GetEncoding("Shift_JIS"));
 			try
@@ -302,7 +302,7 @@ namespace Lanrivo.Liblary
 
 			if(fname == "")
 			{
-				fname = this._rootPath + "\\" + lvi.Name.ToString() + ".CSV";
+				fname = this._rootPath + "\\" + lvi.Name + ".CSV";
 			}
 			StreamWriter sw = new StreamWriter(fname, append, System.Text.Encoding.GetEncoding("Shift_JIS"));
 			try
@@ -466,7 +466,7 @@ namespace Lanrivo.Liblary
 				}
 				catch(Exception ex)
 				{
-					System.Console.WriteLine(ex.Message.ToString());
+					System.Console.WriteLine(ex.Message);
 					sr.Close();
 					ds.Clear();
 					ds = null;
@@ -497,7 +497,7 @@ namespace Lanrivo.Liblary
 
 			if (EnumCsvSeparatorType.COMMA == separatorType)
 			{
-				str = oldData + addData.ToString().Replace(",", "") + ",";
+				str = oldData + addData.Replace(",", "") + ",";
 			}
 			else
 			{
