@@ -16,7 +16,7 @@ namespace EasyKiji.Tests
 			table.Columns.Add("名前");
 			table.Columns.Add("説明");
 			table.Rows.Add("りんご", "青森産,甘い");
-			table.Rows.Add("みかん", "愛媛産");
+			table.Rows.Add("みかん", "愛媛産\r\n小粒");
 			return table;
 		}
 
@@ -29,11 +29,12 @@ namespace EasyKiji.Tests
 				export.RootPath = work.Root;
 				Assert.Equal("", export.XmlToCsv(商品()));
 
-				Assert.Equal("名前,説明\nりんご,青森産甘い\nみかん,愛媛産\n".Replace("\n", Environment.NewLine), File.ReadAllText(work.Root + @"\商品.CSV", Encoding.GetEncoding("Shift_JIS")));
+				Assert.Equal("名前,説明\nりんご,青森産甘い\nみかん,愛媛産小粒\n".Replace("\n", Environment.NewLine), File.ReadAllText(work.Root + @"\商品.CSV", Encoding.GetEncoding("Shift_JIS")));
 				DataTable read = export.CsvToDataSet(work.Root + @"\商品.CSV").Tables["商品"];
 				Assert.Equal("説明", read.Columns[1].ColumnName);
 				Assert.Equal(2, read.Rows.Count);
 				Assert.Equal("青森産甘い", read.Rows[0]["説明"]);
+				Assert.Equal("愛媛産小粒", read.Rows[1]["説明"]);
 			}
 		}
 

@@ -497,11 +497,11 @@ namespace Lanrivo.Liblary
 
 			if (EnumCsvSeparatorType.COMMA == separatorType)
 			{
-				str = oldData + addData.Replace(",", "") + ",";
+				str = oldData + addData.Replace(",", "").Replace("\r", "").Replace("\n", "") + ",";
 			}
 			else
 			{
-				str = oldData + addData.Replace("\t", "") + "\t";
+				str = oldData + addData.Replace("\t", "").Replace("\r", "").Replace("\n", "") + "\t";
 			}
 			return str;
 		}
