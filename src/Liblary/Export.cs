@@ -495,13 +495,14 @@ namespace Lanrivo.Liblary
 		{
 			string str = "";
 
+			addData = addData.Replace("\r", "").Replace("\n", "");
 			if (EnumCsvSeparatorType.COMMA == separatorType)
 			{
-				str = oldData + addData.Replace(",", "").Replace("\r", "").Replace("\n", "") + ",";
+				str = oldData + addData.Replace(",", "") + ",";
 			}
 			else
 			{
-				str = oldData + addData.Replace("\t", "").Replace("\r", "").Replace("\n", "") + "\t";
+				str = oldData + addData.Replace("\t", "") + "\t";
 			}
 			return str;
 		}
